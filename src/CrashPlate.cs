@@ -14,7 +14,7 @@ public class CrashPlate : MonoBehaviour
 	{
 		GameObject fire = Resources.Load("Scene/Particle/muban") as GameObject;
 		fire = Instantiate(fire) as GameObject;
-		fire.transform.parent = this.transform;
+		fire.transform.parent = this.transform.parent;
 		fire.transform.position = this.transform.position;
 		particle = fire.GetComponent<ParticleSystem>();
 		// Both effects start hidden and are only shown when the plate breaks.
@@ -22,7 +22,7 @@ public class CrashPlate : MonoBehaviour
 
 		fire = Resources.Load("Scene/Particle/yanwu") as GameObject;
 		fire = Instantiate(fire) as GameObject;
-		fire.transform.parent = this.transform;
+		fire.transform.parent = this.transform.parent;
 		fire.transform.position = this.transform.position;
 		particleYancheng = fire.GetComponent<ParticleSystem>();
 		particleYancheng.gameObject.active = false;
@@ -50,8 +50,8 @@ public class CrashPlate : MonoBehaviour
 			// The isOk flag makes this run once, 0.3 seconds after the hit.
 			controler.myAudio.playSound(Audio.STATE_AUDIO_NAME.UI_CRASH_PLATE);
 			isOk = true;
-			// The plate is hidden before the effects play; the effects are its children, so their
-			// activeInHierarchy depends on it.
+			// The plate is hidden before the effects play; the effects stand beside it, so they
+			// still show.
 			this.gameObject.active = false;
 			particle.gameObject.active = true;
 			particle.loop = false;

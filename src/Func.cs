@@ -370,7 +370,7 @@ public class Func : MonoBehaviour {
             temp = new Vector3(temp.x, Mathf.Abs(temp.y) / temp.y * MAX_SPEED, temp.z);    
         }
         if (temp.z < -MAX_SPEED / 3f) {
-            temp = new Vector3(temp.x, -MAX_SPEED / 3f, temp.z);
+            temp = new Vector3(temp.x, temp.y, -MAX_SPEED / 3f);
         }
         return temp;
     }

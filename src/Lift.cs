@@ -121,8 +121,7 @@ public class Lift : MonoBehaviour
 			if (!GameData.isFail) {
 				//当大于10停止
 				Vector3 liftPos = gameObject.transform.position;
-				// Past 10 units along z the lift releases its count. In the same frame it can
-				// decrement again if its animation has also stopped.
+				// Past 10 units along z the lift releases its count.
 				if (Mathf.Abs (liftPos.z - controler.ct_motor.myMotor.motorRigidbody.transform.position.z) > 10) {
 					isStart = false;
 					GameData.liftCount--;
@@ -133,7 +132,7 @@ public class Lift : MonoBehaviour
 			}
 			
 			//当不播放的情况下停止
-			if (!liftAnimation.isPlaying) {
+			if (isStart && !liftAnimation.isPlaying) {
 				isStart = false;
 				GameData.liftCount--;
 				if(GameData.liftCount==0) {

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class ChooseLevelDisplay : MonoBehaviour {
+	public MainUI mainUI;
+	public ChooseLevelList chooseLevelList;
+}

@@ -1,0 +1,3 @@
+public class ClickButton : BaseButton {
+	public int sign;
+}

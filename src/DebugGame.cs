@@ -1,0 +1,3 @@
+public class DebugGame {
+	public static bool isParticleSystemHave = true;
+}

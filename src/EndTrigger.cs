@@ -1,0 +1,13 @@
+using UnityEngine;
+
+public class EndTrigger : BaseTrigger {
+	void OnTriggerEnter (Collider other) {
+		if (isUse && other.gameObject.layer == LayerMask.NameToLayer ("motor")) trigger ();
+	}
+
+	// The run finishes once.
+	public override void trigger () {
+		destoryTrigger ();
+		ct_game.gameEnd ();
+	}
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class FlameShake : MonoBehaviour {
+	public float shakeTime;
+
+	public void reset () {
+		shakeTime = 0;
+	}
+}

@@ -1,0 +1,5 @@
+public class HandleTrigger : BrakeTrigger {
+	public HandleTrigger () {
+		hint = "handle";
+	}
+}

@@ -1,0 +1,5 @@
+public class NitroTrigger : BrakeTrigger {
+	public NitroTrigger () {
+		hint = "nitro";
+	}
+}

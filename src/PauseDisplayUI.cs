@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class PauseDisplayUI : MonoBehaviour {
+	public void reset () {
+		gameObject.SetActiveRecursively (false);
+	}
+}

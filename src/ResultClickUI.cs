@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class ResultClickUI : MonoBehaviour {
+	public enum STATE { hide, accountListShow, lastUIShow }
+
+	public STATE resultState = STATE.hide;
+}

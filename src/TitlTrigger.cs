@@ -1,0 +1,5 @@
+public class TitlTrigger : BrakeTrigger {
+	public TitlTrigger () {
+		hint = "titl";
+	}
+}
