@@ -39,6 +39,8 @@ public abstract class GameTest {
 		level = new GameObject ("level").transform;
 		GameScene.part ("ground", level, new Vector3 (0, -0.5f, 100), new Vector3 (12, 1, 240));
 		GameScene.start (level, Vector3.zero);
+		new GameObject ("end").transform.parent = level;
+		level.Find ("end").position = new Vector3 (0, 0, 200);
 	}
 
 	protected GameObject at (string name, float z) {
