@@ -84,6 +84,16 @@ public abstract class GameTest {
 		target.SendMessage (message, new Collision (by ?? bike.gameObject));
 	}
 
+	/// <summary>A press and release over the texture, a frame each.</summary>
+	protected void tap (GUITexture texture) {
+		Input.mousePosition = new Vector3 (texture.transform.position.x * Screen.width + texture.pixelInset.x + 1, texture.transform.position.y * Screen.height + texture.pixelInset.y + 1, 0);
+		Input.mouseDown = Input.mouseHeld = true;
+		PlayerLoop.Frame ();
+		Input.mouseUp = true;
+		Input.mouseHeld = false;
+		PlayerLoop.Frame ();
+	}
+
 	protected bool playing (Audio.STATE_AUDIO_NAME sound) {
 		return controler.myAudio.sources[(int)sound].isPlaying;
 	}
