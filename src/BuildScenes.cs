@@ -110,19 +110,21 @@ public class BuildScenes : MonoBehaviour {
 				obj.AddComponent<SeaTrigger> ().controler = controler;
 				break;
 			case "windsnow":
-				// Zones come in pairs: the first starts the wind-snow going forward, the second ends it.
+				// Zones come in pairs sharing the first one's particle, its child: the first starts the
+				// wind-snow going forward, the second ends it.
 				WindSnowTrigger zone = obj.AddComponent<WindSnowTrigger> ();
 				zone.ct_game = controler.ct_game;
 				zone.force = str.Length > 1 ? Func.parseStr (str[1]) : 0;
 				zone.isNegativeDirectionSnowWind = zone.force < 0;
-				foreach (Transform child in tran) {
-					zone.particle = child.gameObject;
-				}
-				zone.particle.active = false;
 				if (windSnow == null) {
+					foreach (Transform child in tran) {
+						zone.particle = child.gameObject;
+					}
+					zone.particle.active = false;
 					zone.isTriggerStart = true;
 					windSnow = zone;
 				} else {
+					zone.particle = windSnow.particle;
 					zone.windSnowTrigger = windSnow;
 					windSnow.windSnowTrigger = zone;
 					windSnow = null;
