@@ -60,7 +60,7 @@ namespace UnityEngine {
 			for (float t = 0; t < seconds - deltaTime / 2; t += deltaTime) Frame (deltaTime);
 		}
 
-		/// <summary>Clears the world, time, input and PlayerPrefs.</summary>
+		/// <summary>Clears the world, time, input, PlayerPrefs and the screen.</summary>
 		public static void Reset () {
 			world.Clear ();
 			invokes.Clear ();
@@ -71,6 +71,9 @@ namespace UnityEngine {
 			Resources.assets.Clear ();
 			Random.generator = new System.Random (1);
 			Debug.isDebugBuild = false;
+			Screen.width = 800;
+			Screen.height = 480;
+			Application.loadedLevel = 0;
 		}
 	}
 }
