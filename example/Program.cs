@@ -28,6 +28,7 @@ static class Program {
 		level.Find ("checkpoint|brake").position = new Vector3 (0, 0, 50);
 		GameScene.coin (level, new Vector3 (0, 0.5f, 70));
 		GameScene.part ("crashplate", level, new Vector3 (0, 0.5f, 85), new Vector3 (4, 1, 1));
+		GameScene.part ("pipe", level, new Vector3 (0, 0, 100), new Vector3 (4, 4, 6));
 		new GameObject ("end").transform.parent = level;
 		level.Find ("end").position = new Vector3 (0, 0, 120);
 		Resources.Register (BuildScenes.levelPath (0, 0), level.gameObject);
@@ -42,6 +43,7 @@ static class Program {
 			show ("HUD checkpoints", () => controler.gamingDisplayUI.checkPointText.text),
 			show ("teaching hint", () => controler.teachUI.hintText.gameObject.active ? controler.teachUI.hintText.text : "-"),
 			show ("crash plate standing", () => Array.Exists (GameObject.FindObjectsOfType<CrashPlate> (), p => p.gameObject.active)),
+			show ("inside the pipe (its cut model shown)", () => Array.Exists (GameObject.FindObjectsOfType<Concretepipe> (), p => p.isIn)),
 			show ("finished", () => GameData.isOver),
 			show ("fireworks playing", () => Array.FindAll (GameObject.FindObjectsOfType<OverParticle> (), o => o.myParticleSystem.isPlaying).Length),
 			show ("cheer", () => controler.myAudio.sources[(int)Audio.STATE_AUDIO_NAME.UI_CHEER_UP].isPlaying),

@@ -131,7 +131,6 @@ namespace UnityEngine {
 
 	public class Renderer : Component {
 		public bool enabled = true;
-		public Material material;
 	}
 
 	public class Material : Object {
@@ -139,8 +138,6 @@ namespace UnityEngine {
 	}
 
 	public class Texture : Object {}
-
-	public class AudioClip : Object {}
 
 	public class GUITexture : Behaviour {
 		public Texture texture;
@@ -162,7 +159,6 @@ namespace UnityEngine {
 	public class Camera : Behaviour {}
 
 	public class AudioSource : Behaviour {
-		public AudioClip clip;
 		public bool loop;
 		bool playing;
 		public bool isPlaying { get { return playing; } }

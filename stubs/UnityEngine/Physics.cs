@@ -103,14 +103,11 @@ namespace UnityEngine {
 	public class Collision {
 		public GameObject gameObject;
 		public Collision (GameObject other) { gameObject = other; }
-		public Collider collider { get { return gameObject.GetComponent<Collider> (); } }
-		public Transform transform { get { return gameObject.transform; } }
 	}
 
 	public struct RaycastHit {
 		public Vector3 point;
 		public float distance;
-		public Collider collider;
 	}
 
 	public static class Physics {
@@ -127,7 +124,7 @@ namespace UnityEngine {
 					if (direction.y >= 0 || box.isTrigger || origin.x < min.x || origin.x > max.x || origin.z < min.z || origin.z > max.z) continue;
 					if (d < 0 || d > distance || (found && d >= hitInfo.distance)) continue;
 					found = true;
-					hitInfo = new RaycastHit { point = new Vector3 (origin.x, max.y, origin.z), distance = d, collider = box };
+					hitInfo = new RaycastHit { point = new Vector3 (origin.x, max.y, origin.z), distance = d };
 				}
 			}
 			return found;

@@ -7,7 +7,6 @@ namespace UnityEngine {
 	public struct Vector3 {
 		public float x, y, z;
 		public Vector3 (float x, float y, float z) { this.x = x; this.y = y; this.z = z; }
-		public Vector3 (float x, float y) : this (x, y, 0) {}
 		public static Vector3 zero { get { return new Vector3 (0, 0, 0); } }
 		public static Vector3 one { get { return new Vector3 (1, 1, 1); } }
 		public static Vector3 up { get { return new Vector3 (0, 1, 0); } }
@@ -38,7 +37,6 @@ namespace UnityEngine {
 		public float x, y, z, w;
 		Vector3 euler;
 		public Quaternion (float x, float y, float z, float w) { this.x = x; this.y = y; this.z = z; this.w = w; euler = Vector3.zero; }
-		public static Quaternion identity { get { return new Quaternion (0, 0, 0, 1); } }
 
 		static Quaternion axis (Vector3 a, float degrees) {
 			float h = degrees * Mathf.Deg2Rad / 2, s = (float)Math.Sin (h);
@@ -50,8 +48,6 @@ namespace UnityEngine {
 			q.euler = e;
 			return q;
 		}
-
-		public static Quaternion Euler (float x, float y, float z) { return Euler (new Vector3 (x, y, z)); }
 
 		public static Quaternion Inverse (Quaternion q) { return new Quaternion (-q.x, -q.y, -q.z, q.w); }
 
@@ -71,7 +67,6 @@ namespace UnityEngine {
 	public struct Color {
 		public float r, g, b, a;
 		public Color (float r, float g, float b, float a) { this.r = r; this.g = g; this.b = b; this.a = a; }
-		public Color (float r, float g, float b) : this (r, g, b, 1) {}
 		public override string ToString () { return string.Format ("RGBA({0:0.000}, {1:0.000}, {2:0.000}, {3:0.000})", r, g, b, a); }
 	}
 
@@ -89,13 +84,11 @@ namespace UnityEngine {
 		public static float Cos (float f) { return (float)Math.Cos (f); }
 		public static float Atan (float f) { return (float)Math.Atan (f); }
 		public static float Max (float a, float b) { return Math.Max (a, b); }
-		public static float Min (float a, float b) { return Math.Min (a, b); }
 	}
 
 	public static class Random {
 		internal static System.Random generator = new System.Random (1);
 		public static float Range (float min, float max) { return min + (float)generator.NextDouble () * (max - min); }
-		public static int Range (int min, int max) { return generator.Next (min, max); }
 	}
 
 	public static class Time {
