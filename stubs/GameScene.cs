@@ -43,6 +43,11 @@ public static class GameScene {
 		OverParticle launcher = add<OverParticle> (name, null);
 		launcher.myParticleSystem = add<ParticleSystem> ("fire", launcher.transform);
 		launcher.spark = add<ParticleSystem> ("spark", launcher.transform);
+		// The fireworks wait until they are fired.
+		foreach (ParticleSystem particle in new ParticleSystem[] { launcher.myParticleSystem, launcher.spark }) {
+			particle.playOnAwake = false;
+			particle.Stop ();
+		}
 		return asset (launcher.gameObject);
 	}
 
@@ -130,9 +135,13 @@ public static class GameScene {
 		result.timeText = text ("time", result.transform);
 		result.coinText = text ("coin", result.transform);
 		add<ResultClickUI> ("ResultClickUI", null);
-		add<PauseDisplayUI> ("PauseDisplayUI", null);
+		controler.pauseDisplayUI = add<PauseDisplayUI> ("PauseDisplayUI", null);
 		DieClickUI die = add<DieClickUI> ("DieClickUI", null);
 		die.continuePic = gui ("continue", die.transform, 0.45f, 0.4f, 100, 60);
+		// The screens that wait for their moment are saved hidden.
+		foreach (Component hidden in new Component[] { hud.extraTimeText, teach.hintText, result, controler.pauseDisplayUI, die.continuePic }) {
+			hidden.gameObject.active = false;
+		}
 
 		CommonClickUI bar = add<CommonClickUI> ("CommonClickUI", null);
 		bar.sign = 41;
@@ -165,7 +174,7 @@ public static class GameScene {
 		end.door = asset (new GameObject ("door"));
 		end.smallLanuchBase = launcher ("smallLanuch");
 		for (int i = 0; i < end.lanuchSideBase.Length; i++) {
-			end.lanuchSideBase[i] = asset (new GameObject ("lanuchSide" + i));
+			end.lanuchSideBase[i] = launcher ("lanuchSide" + i);
 		}
 		GameObject trigger = new GameObject ("trigger");
 		trigger.AddComponent<BoxCollider> ().isTrigger = true;

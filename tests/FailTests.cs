@@ -21,6 +21,7 @@ public class FailTests : GameTest {
 		enter (built<CheckPointTrigger> ().gameObject);
 		float reached = GamingStorageData.checkPointReachTime;
 		enter (coinAt (40).gameObject);
+		Assert.False (controler.dieClickUI.continuePic.gameObject.active);
 		enter (find ("sea"));
 		Assert.True (GameData.isInSea);
 		Assert.True (GameData.isFail);
