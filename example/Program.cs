@@ -50,6 +50,7 @@ static class Program {
 			show ("results", () => controler.ct_result.isResult ? "time " + controler.resultDisplayUI.timeText.text + ", coins " + controler.resultDisplayUI.coinText.text : "-"),
 			show ("bike held", () => motor.motorRigidbody.isKinematic),
 			show ("saved coins", () => PlayerPrefs.GetInt ("coinCount", 0)),
+			show ("bar coins, stars", () => controler.commonClickUI.coinText.text + ", " + controler.commonClickUI.starText.text),
 		};
 		Dictionary<string, string> last = new Dictionary<string, string> ();
 		HashSet<Collider> touching = new HashSet<Collider> ();

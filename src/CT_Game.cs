@@ -102,6 +102,7 @@ public class CT_Game : MonoBehaviour {
 
     void commonInit() {
         FileData.init();
+        controler.commonClickUI.display();
         controler.ct_biker.init();
         controler.ct_motor.init();
 

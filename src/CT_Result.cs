@@ -7,6 +7,7 @@ public class CT_Result : MonoBehaviour {
 	public void result () {
 		isResult = true;
 		controler.resultDisplayUI.display ();
+		controler.commonClickUI.display ();
 		controler.resultClickUI.resultState = ResultClickUI.STATE.accountListShow;
 	}
 

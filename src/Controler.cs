@@ -31,4 +31,5 @@ public class Controler : MonoBehaviour {
 	public CT_Pause ct_pause;
 	public ResultClickUI resultClickUI;
 	public CT_Material ct_material;
+	public CommonClickUI commonClickUI;
 }

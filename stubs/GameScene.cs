@@ -21,12 +21,13 @@ public static class GameScene {
 		return add<GUIText> (name, parent);
 	}
 
-	/// <summary>A GUI texture at a place given as a fraction of the screen, scaled to the screen.</summary>
-	static GUITexture gui (string name, Transform parent, float x, float y, float width, float height) {
+	/// <summary>A GUI texture at a place given as a fraction of the screen, scaled to the screen; in a
+	/// prefab it is scaled on each copy, as a prefab saved by the editor has run nothing.</summary>
+	static GUITexture gui (string name, Transform parent, float x, float y, float width, float height, bool prefab = false) {
 		GUITexture texture = add<GUITexture> (name, parent);
 		texture.transform.position = new Vector3 (x, y, 0);
 		texture.pixelInset = new Rect (0, 0, width, height);
-		texture.gameObject.AddComponent<GUI_Scale> ();
+		texture.gameObject.addComponent (typeof(GUI_Scale), !prefab);
 		return texture;
 	}
 
@@ -66,10 +67,10 @@ public static class GameScene {
 		Resources.Register ("Scene/DecomposeScene/prefabs/daoju/teshu/shuiniguan", add<Renderer> ("shuiniguan", null).gameObject);
 		StoreUI store = add<StoreUI> ("StoreUI", null);
 		for (int i = 0; i < BillManager.GOODS_COUNT; i++) {
-			gui ("goods" + i, store.transform, 0.1f + 0.13f * i, 0.4f, 90, 90).gameObject.AddComponent<GUIText> ();
+			gui ("goods" + i, store.transform, 0.1f + 0.13f * i, 0.4f, 90, 90, true).gameObject.AddComponent<GUIText> ();
 		}
-		gui ("close", store.transform, 0.9f, 0.8f, 50, 50);
-		Resources.Register ("GUI/Common/StoreUI", store.gameObject);
+		gui ("close", store.transform, 0.9f, 0.8f, 50, 50, true);
+		Resources.Register ("GUI/Common/StoreUI", asset (store.gameObject));
 	}
 
 	// The inspector links: each Controler field to the scene's part of that type, and each part's

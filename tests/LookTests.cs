@@ -54,6 +54,10 @@ public class LookTests : GameTest {
 		Screen.height = 960;
 		play ();
 		Assert.Equal (new Rect (0, 0, 50, 120), controler.dieClickUI.continuePic.pixelInset);
+		controler.resultClickUI.resultState = ResultClickUI.STATE.accountListShow;
+		tap (controler.commonClickUI.addCoinPic);
+		Assert.True (controler.commonClickUI.storeUi.gameObject.active);
+		Assert.Equal (new Rect (0, 0, 45, 180), controler.commonClickUI.storeUi.goodsButton[0].guiTexture.pixelInset);
 		GUITexture tiny = new GameObject ().AddComponent<GUITexture> ();
 		tiny.pixelInset = new Rect (5, 5, 1, 1);
 		tiny.gameObject.AddComponent<GUI_Scale> ();

@@ -6,17 +6,23 @@ public class UITests : GameTest {
 
 	void playWithBar () {
 		play ();
-		bar = GameObject.FindObjectsOfType<CommonClickUI> ()[0];
+		bar = controler.commonClickUI;
 		controler.resultClickUI.resultState = ResultClickUI.STATE.accountListShow;
 	}
 
 	[Fact]
-	public void BarShowsTheSavedCoinsAndStars () {
+	public void BarShowsTheSavedCoinsAndStarsAndTheTotalAfterAFinish () {
 		PlayerPrefs.SetInt ("coinCount", 120);
 		PlayerPrefs.SetInt ("starCount", 7);
-		playWithBar ();
-		bar.display ();
+		playStarted ();
+		bar = controler.commonClickUI;
 		Assert.Equal ("120", bar.coinText.text);
+		Assert.Equal ("7", bar.starText.text);
+		enter (built<EndTrigger> ().gameObject);
+		Assert.Equal ("120", bar.coinText.text);
+		PlayerLoop.Run (2.6f);
+		Assert.True (controler.ct_result.isResult);
+		Assert.Equal ("200", bar.coinText.text);
 		Assert.Equal ("7", bar.starText.text);
 	}
 
