@@ -70,7 +70,7 @@ public static class GameScene {
 			gui ("goods" + i, store.transform, 0.1f + 0.13f * i, 0.4f, 90, 90, true).gameObject.AddComponent<GUIText> ();
 		}
 		gui ("close", store.transform, 0.9f, 0.8f, 50, 50, true);
-		Resources.Register ("GUI/Common/StoreUI", asset (store.gameObject));
+		Resources.Register ("GUI/Common/StoreUI", store.gameObject);
 	}
 
 	// The inspector links: each Controler field to the scene's part of that type, and each part's
