@@ -76,7 +76,7 @@ public class CT_End : MonoBehaviour {
         lineClone.transform.position = (leftPoint + rightPoint) / 2;
         lineClone.transform.localEulerAngles = new Vector3(0, 0, angle);
         // Sinks the line 0.2 units along its own up axis.
-        lineClone.transform.localPosition -= lineClone.transform.InverseTransformDirection(new Vector3(0, 0.2f, 0));
+        lineClone.transform.localPosition -= lineClone.transform.TransformDirection(new Vector3(0, 0.2f, 0));
         lineClone.transform.parent = endTransform;
 
         doorClone = Instantiate(door) as GameObject;

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 public class ChooseLevelList : MonoBehaviour {
-	public enum STATE { scrolling, dragging }
+	public enum STATE { stop, scrolling, dragging }
 
-	public STATE myState = STATE.scrolling;
+	public STATE myState = STATE.stop;
 }

@@ -155,7 +155,7 @@ public class CommonClickUI : BaseUILogic {
 			}
 			return true;
 		} else if (sign == 44) {
-			if (chooseLevelDisplay.chooseLevelList.myState == ChooseLevelList.STATE.scrolling) {
+			if (chooseLevelDisplay.chooseLevelList.myState == ChooseLevelList.STATE.stop) {
 				return true;
 			} else {
 				return false;

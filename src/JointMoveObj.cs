@@ -144,7 +144,8 @@ public class JointMoveObj : MonoBehaviour
 	}
 	private void Update()
 	{
-		if (index == 1)
+		// Only a plate with a swing limit rocks; a free hinge (-1) has no range to rock in.
+		if (index == 1 && limitAngular > 0)
 		{
 			//判断与角色的距离
 			float dis = this.gameObject.transform.position.z - myBiker.root.position.z;

@@ -109,7 +109,7 @@ public class Lift : MonoBehaviour
 			controler.myAudio.stopSound(Audio.STATE_AUDIO_NAME.UI_LIFT);
 			
 			//停止动画
-			if (!liftAnimation.isPlaying) {
+			if (liftAnimation.isPlaying) {
 				liftAnimation.Stop ();	
 			} 
 			

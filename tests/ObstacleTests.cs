@@ -107,6 +107,7 @@ public class ObstacleTests : GameTest {
 	public void LiftStartsFromTheFrontWheelAndReleasesItsSoundOnce () {
 		at ("lift2|25", 30);
 		at ("lift3|-2.5", 50);
+		at ("lift3|-2.5", 90);
 		playStarted ();
 		Lift[] lifts = all<Lift> ();
 		moveBike (28);
@@ -132,6 +133,15 @@ public class ObstacleTests : GameTest {
 		PlayerLoop.Frame ();
 		Assert.Equal (0, GameData.liftCount);
 		Assert.False (playing (Audio.STATE_AUDIO_NAME.UI_LIFT));
+		moveBike (90);
+		hit (lifts[2].gameObject);
+		PlayerLoop.Frame ();
+		controler.ct_motor.motorBiker.breakUp ();
+		PlayerLoop.Frame ();
+		float stopped = lifts[2].transform.position.y;
+		PlayerLoop.Run (1);
+		Assert.Equal (stopped, lifts[2].transform.position.y);
+		Assert.Equal (0, GameData.liftCount);
 	}
 
 	[Fact]
@@ -168,6 +178,7 @@ public class ObstacleTests : GameTest {
 	public void JointPlatesSwingWhenHitOrRockNearTheRider () {
 		at ("swingplate|-1|2", 20);
 		at ("rockplate|10|5|40", 60);
+		at ("rockplate|10|5", 62);
 		playStarted ();
 		JointMoveObj[] plates = all<JointMoveObj> ();
 		Assert.Equal (10, plates[0].mass);
@@ -187,6 +198,7 @@ public class ObstacleTests : GameTest {
 		}
 		Assert.InRange (highest, 40, 41);
 		Assert.True (plates[1].transform.eulerAngles.x < 40 || plates[1].transform.eulerAngles.x > 300);
+		Assert.Equal (0, plates[2].transform.eulerAngles.x);
 	}
 
 	[Fact]

@@ -107,6 +107,8 @@ public class UITests : GameTest {
 		bar.chooseLevelDisplay = new GameObject ().AddComponent<ChooseLevelDisplay> ();
 		bar.chooseLevelDisplay.chooseLevelList = new GameObject ().AddComponent<ChooseLevelList> ();
 		Assert.True (bar.checkCanTouch ());
+		bar.chooseLevelDisplay.chooseLevelList.myState = ChooseLevelList.STATE.scrolling;
+		Assert.False (bar.checkCanTouch ());
 		bar.chooseLevelDisplay.chooseLevelList.myState = ChooseLevelList.STATE.dragging;
 		Assert.False (bar.checkCanTouch ());
 		bar.setSign (45);
