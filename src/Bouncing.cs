@@ -57,8 +57,8 @@ public class Bouncing : MonoBehaviour
 		force *= 1.4f;
 		// Converts degrees to radians. The launch direction is (0, cos, sin), so 0 degrees points
 		// straight up and 90 points along +z.
-		angleSin = Mathf.Sin (angle * 0.017453292f);
-		angleCos = Mathf.Cos (angle * 0.017453292f);	
+		angleSin = Mathf.Sin (angle * Mathf.Deg2Rad);
+		angleCos = Mathf.Cos (angle * Mathf.Deg2Rad);	
 		
 		//初始化摩托车类
 		myMotor = controler.ct_motor.myMotor;

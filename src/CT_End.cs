@@ -68,9 +68,9 @@ public class CT_End : MonoBehaviour {
         }
 
         // The line's tilt comes from the ground slope between the two side points, converted to
-        // degrees. 57.29578 is 180/π.
+        // degrees.
         float angle = Mathf.Atan((rightPoint.y - leftPoint.y) / (rightPoint.x - leftPoint.x));
-        angle = 57.29578F * angle;
+        angle = Mathf.Rad2Deg * angle;
 
         lineClone = Instantiate(line) as GameObject;
         lineClone.transform.position = (leftPoint + rightPoint) / 2;
