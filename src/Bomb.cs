@@ -8,17 +8,17 @@ public class Bomb : MonoBehaviour
 {
 	public Controler controler;
 	public bool isTrigger = false;
-	public GameObject bomeParticle;
+	public GameObject bombParticle;
 	public ParticleSystem particle;
 
 	void Start ()
 	{
 		GameObject particleObj = Resources.Load ("Scene/Particle/explosion") as GameObject;
-		bomeParticle=GameObject.Instantiate (particleObj) as GameObject;
-		particle = bomeParticle.GetComponent <ParticleSystem> ();
-		bomeParticle.gameObject.active = false;
-		bomeParticle.transform.position = gameObject.transform.position;
-		bomeParticle.transform.parent = transform;
+		bombParticle=GameObject.Instantiate (particleObj) as GameObject;
+		particle = bombParticle.GetComponent <ParticleSystem> ();
+		bombParticle.gameObject.active = false;
+		bombParticle.transform.position = gameObject.transform.position;
+		bombParticle.transform.parent = transform;
 	}
 	
 	void OnCollisionEnter (Collision collision)
@@ -32,7 +32,7 @@ public class Bomb : MonoBehaviour
 			isTrigger = true;
 			
 			//爆炸
-			bomeParticle.gameObject.active = true;
+			bombParticle.gameObject.active = true;
 			particle.Play ();
 			// Index 0 means a wheel hit and 1 means a rider hit; the index goes to explosion.
 			if (collision.gameObject.layer == LayerMask.NameToLayer ("motor")) {//轮胎进入
@@ -50,7 +50,7 @@ public class Bomb : MonoBehaviour
 		if(collision.gameObject.layer == LayerMask.NameToLayer("moveObj")) {
 			//移动的平板
 			isTrigger = true;
-			bomeParticle.gameObject.active = true;
+			bombParticle.gameObject.active = true;
 			particle.Play ();
 			Invoke ("particleStop", 1);
 			gameObject.renderer.enabled = false;

@@ -42,7 +42,7 @@ public class BuildScenes : MonoBehaviour {
 				controler.ct_checkPoint.checkPointList.Add (tran);
 				controler.ct_checkPoint.createTrigger (Instantiate (trafficLight) as GameObject, trigger, tran, Vector3.zero, -100, 100);
 				if (name.Contains ("brake")) controler.ct_checkPoint.createBrakeTrigger (trigger, tran);
-				if (name.Contains ("handle")) controler.ct_checkPoint.createHandelTrigger (trigger, tran);
+				if (name.Contains ("handle")) controler.ct_checkPoint.createHandleTrigger (trigger, tran);
 				if (name.Contains ("titl")) controler.ct_checkPoint.createTitlTrigger (trigger, tran);
 				if (name.Contains ("nitro")) controler.ct_checkPoint.createNitroTrigger (trigger, tran);
 				break;

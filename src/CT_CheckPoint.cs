@@ -9,7 +9,7 @@ public class CT_CheckPoint : MonoBehaviour
 {
 	public CheckPointTrigger checkPointTrigger;
 	public BrakeTrigger brakeTrigger;
-	public NitroTrigger nirtoTrigger;
+	public NitroTrigger nitroTrigger;
 	public TitlTrigger titlTrigger;
 	public HandleTrigger handleTrigger;
 	public Controler controler;
@@ -50,54 +50,54 @@ public class CT_CheckPoint : MonoBehaviour
 		}
 	}
 	
-	public void createBrakeTrigger (GameObject trigger, Transform brakeTranform)
+	public void createBrakeTrigger (GameObject trigger, Transform checkPointTransform)
 	{
 		GameObject brakeObj=GameObject.Instantiate (trigger) as GameObject;
 		brakeObj.name = "brake_trigger";
-		brakeObj.transform.parent = brakeTranform;
+		brakeObj.transform.parent = checkPointTransform;
 		
 		brakeTrigger = brakeObj.AddComponent <BrakeTrigger> ();
 		// A band of -100 to 100 gives a trigger 200 units tall, centred on the checkpoint's
 		// height.
-		brakeTrigger.createTrigger (brakeTranform.position, -100, 100);
+		brakeTrigger.createTrigger (checkPointTransform.position, -100, 100);
 		brakeTrigger.ct_game = controler.ct_game;
-		brakeTrigger.checkPointTransform = brakeTranform;
+		brakeTrigger.checkPointTransform = checkPointTransform;
 	}
 	
-	public void createHandelTrigger (GameObject trigger, Transform brakeTranform)
+	public void createHandleTrigger (GameObject trigger, Transform checkPointTransform)
 	{
 		GameObject handleObj=GameObject.Instantiate (trigger) as GameObject;
 		handleObj.name="handle_trigger";
-		handleObj.transform.parent = brakeTranform;
+		handleObj.transform.parent = checkPointTransform;
 		
 		handleTrigger = handleObj.AddComponent <HandleTrigger> ();
-		handleTrigger.createTrigger (brakeTranform.position, -100, 100);
+		handleTrigger.createTrigger (checkPointTransform.position, -100, 100);
 		handleTrigger.ct_game=controler.ct_game;
-		handleTrigger.checkPointTransform=brakeTranform;
+		handleTrigger.checkPointTransform=checkPointTransform;
 	}
 	
-	public void createTitlTrigger (GameObject trigger, Transform brakeTranform)
+	public void createTitlTrigger (GameObject trigger, Transform checkPointTransform)
 	{
 		GameObject titlObj=GameObject.Instantiate (trigger) as GameObject;
 		titlObj.name="titl_trigger";
-		titlObj.transform.parent = brakeTranform;
+		titlObj.transform.parent = checkPointTransform;
 		
 		titlTrigger = titlObj.AddComponent <TitlTrigger> ();
-		titlTrigger.createTrigger (brakeTranform.position, -100, 100);
+		titlTrigger.createTrigger (checkPointTransform.position, -100, 100);
 		titlTrigger.ct_game = controler.ct_game;
-		titlTrigger.checkPointTransform = brakeTranform;
+		titlTrigger.checkPointTransform = checkPointTransform;
 	}
 	
-	public void createNitroTrigger (GameObject trigger, Transform brakeTranform)
+	public void createNitroTrigger (GameObject trigger, Transform checkPointTransform)
 	{
 		GameObject nitroObj = GameObject.Instantiate (trigger) as GameObject;
 		nitroObj.name = "nitro_trigger";
-		nitroObj.transform.parent = brakeTranform;
+		nitroObj.transform.parent = checkPointTransform;
 		
-		nirtoTrigger = nitroObj.AddComponent <NitroTrigger> ();
-		nirtoTrigger.createTrigger (brakeTranform.position, -100, 100);
-		nirtoTrigger.ct_game = controler.ct_game;
-		nirtoTrigger.checkPointTransform = brakeTranform;		
+		nitroTrigger = nitroObj.AddComponent <NitroTrigger> ();
+		nitroTrigger.createTrigger (checkPointTransform.position, -100, 100);
+		nitroTrigger.ct_game = controler.ct_game;
+		nitroTrigger.checkPointTransform = checkPointTransform;		
 	}
 	/// <summary>
 	/// Takes ownership of displayObj: it is reparented under the checkpoint and gets a TrafficLght.

@@ -111,8 +111,8 @@ public class CT_Game : MonoBehaviour {
         // Checkpoint index 0 means no checkpoint. Indexes are 1-based into checkpointList, and an
         // index past the list end is ignored.
         if (GameData.checkPointIndex != 0 && GameData.checkPointIndex <= controler.ct_checkPoint.checkPointList.Count) {
-            Transform[] v = (Transform[])(controler.ct_checkPoint.checkPointList.ToArray(typeof(Transform)));
-            GamingStorageData.checkPointStartPosition = v[GameData.checkPointIndex - 1].position;
+            Transform[] checkPoints = (Transform[])controler.ct_checkPoint.checkPointList.ToArray(typeof(Transform));
+            GamingStorageData.checkPointStartPosition = checkPoints[GameData.checkPointIndex - 1].position;
         }
 
         controler.ct_motor.motorBiker.create();

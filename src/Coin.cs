@@ -9,7 +9,7 @@ public class Coin : MonoBehaviour {
     public GUITexture coin;
     public Camera mainCamera;
     public Vector3 nowScale;
-    public Vector3 nowPostion;
+    public Vector3 nowPosition;
     public float startTime = 0f;
     public bool isReach = false;
     public bool isDie = false;
@@ -64,7 +64,7 @@ public class Coin : MonoBehaviour {
             if (other.gameObject.layer == LayerMask.NameToLayer("motor") || other.gameObject.layer == LayerMask.NameToLayer("biker")) {
                 GamingStorageData.getCoinCount++;
                 isReach = true;
-                nowPostion = gold.gameObject.transform.position;
+                nowPosition = gold.gameObject.transform.position;
                 nowScale = gold.gameObject.transform.localScale;
                 startTime = Time.time;
                 // pickUpCoin must already have an entry for every coin index. CT_Coin.setIndex

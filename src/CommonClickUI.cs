@@ -18,7 +18,7 @@ public class CommonClickUI : BaseUILogic {
 	public LoadingUI loadingUi;
 	public ChooseLevelDisplay chooseLevelDisplay;
 	public GarageDisplayUI garageDisplayUi;
-	public Audio myAduio;
+	public Audio myAudio;
 
 	public int sign; // 辨别事件来自哪一层
 	public bool isPurchase;
@@ -96,18 +96,18 @@ public class CommonClickUI : BaseUILogic {
 		}
 
 		if (controler != null) {
-			myAduio = controler.myAudio;
+			myAudio = controler.myAudio;
 		} else if (mainUi != null) {
-			myAduio = mainUi.myAudio;
+			myAudio = mainUi.myAudio;
 		} else if (loadingUi != null) {
-			myAduio = loadingUi.mainUi.myAudio;
+			myAudio = loadingUi.mainUi.myAudio;
 		} else if (garageDisplayUi != null) {
-			myAduio = garageDisplayUi.mainUI.myAudio;
+			myAudio = garageDisplayUi.mainUI.myAudio;
 		} else {
-			myAduio = chooseLevelDisplay.mainUI.myAudio;
+			myAudio = chooseLevelDisplay.mainUI.myAudio;
 		}
 
-		myAduio.playSound(Audio.STATE_AUDIO_NAME.GUI_BUTTON);
+		myAudio.playSound(Audio.STATE_AUDIO_NAME.GUI_BUTTON);
 
 		return true;
 	}

@@ -10,25 +10,24 @@ public class Concretepipe : MonoBehaviour {
     public bool isIn = false;
 
     public GameObject hideObj;
-    public GameObject hidePipe;
+    public GameObject pipeTrigger;
 
     public void addMessage(GameObject trigger) {
 
-        hidePipe = Instantiate(trigger) as GameObject;
+        pipeTrigger = Instantiate(trigger) as GameObject;
 
-        hidePipe.transform.position = transform.position;
-        hidePipe.transform.rotation = transform.rotation;
-        hidePipe.transform.localScale  = transform.localScale;
+        pipeTrigger.transform.position = transform.position;
+        pipeTrigger.transform.rotation = transform.rotation;
+        pipeTrigger.transform.localScale  = transform.localScale;
         
-        GameObject v = hidePipe;
-        v.name = gameObject.name + "_trigger";
+        pipeTrigger.name = gameObject.name + "_trigger";
         // The trigger is a thin core, 20% of the pipe's x/y scale and 65% of its world z length,
         // so it only fires when the bike is truly inside.
-        v.transform.localScale = new Vector3(transform.localScale.x * 0.2f, transform.localScale.y * 0.2f, transform.lossyScale.z * 0.65f);
-        v.transform.parent = gameObject.transform;
+        pipeTrigger.transform.localScale = new Vector3(transform.localScale.x * 0.2f, transform.localScale.y * 0.2f, transform.lossyScale.z * 0.65f);
+        pipeTrigger.transform.parent = gameObject.transform;
 
 
-        ConcretepipeTrigger script = v.AddComponent<ConcretepipeTrigger>();
+        ConcretepipeTrigger script = pipeTrigger.AddComponent<ConcretepipeTrigger>();
 
         script.pipe = this;
 

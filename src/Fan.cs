@@ -110,10 +110,10 @@ public class Fan : MonoBehaviour {
                                                      transform.position.z + length/ 2 * Mathf.Sin(angle * Mathf.Deg2Rad));
 
         // A new empty parent takes the fan's name and holds the fan and its trigger as siblings.
-        GameObject BA = new GameObject(gameObject.name);
-        BA.transform.parent = transform.parent;
-        transform.parent = BA.transform;
-        triggerObj.transform.parent = BA.transform;
+        GameObject fanParent = new GameObject(gameObject.name);
+        fanParent.transform.parent = transform.parent;
+        transform.parent = fanParent.transform;
+        triggerObj.transform.parent = fanParent.transform;
 
         FanTrigger script = triggerObj.AddComponent<FanTrigger>();
         script.fan = this;

@@ -277,7 +277,7 @@ public class Func : MonoBehaviour {
     }
 
     //返回一个索引中二进制某位为1(范围0-32)。
-    public static int xx(int index) {
+    public static int getBitMask(int index) {
         int result = 0;
         for (int i = 0; i < index; ++i) {
             result = result | (1 << i);

@@ -10,7 +10,7 @@ public class JointMoveObj : MonoBehaviour
 	//该段条的质量
 	public float mass = 0;
 	//中间定点的质量
-	public float anthorMass = 0;
+	public float anchorMass = 0;
 	//旋转的限制角度
 	public float limitAngular = 0;
 	//条的刚体
@@ -37,7 +37,7 @@ public class JointMoveObj : MonoBehaviour
 		this.index = index;
 		//初始化数据
 		mass = 10;
-		anthorMass = 5;
+		anchorMass = 5;
 		limitAngular = -1;
 		// The name holds the parameters: token 1 is plate mass, token 2 is hinge mass, token 3 is
 		// the swing limit in degrees; token 0 is ignored.
@@ -56,9 +56,9 @@ public class JointMoveObj : MonoBehaviour
 			if (names.Length > 2)
 			{
 				//第二个参数==两个物体的固定点的质量
-				anthorMass = Func.parseStr(names[2]);
-				if (anthorMass == -1)
-					anthorMass = 5;
+				anchorMass = Func.parseStr(names[2]);
+				if (anchorMass == -1)
+					anchorMass = 5;
 			}
 			if (names.Length > 3)
 			{
@@ -77,17 +77,17 @@ public class JointMoveObj : MonoBehaviour
 		rigidBodyBanzi.isKinematic = true;
 
 		//设置固定点的位置
-		GameObject fixOnj = new GameObject();
+		GameObject fixObj = new GameObject();
 		//将位置直接设置在条的位置
-		fixOnj.transform.position = gameObject.transform.position;
+		fixObj.transform.position = gameObject.transform.position;
 		//选中根节点
-		fixOnj.transform.parent = gameObject.transform.parent;
-		rigidBodyDingdian = fixOnj.gameObject.AddComponent<Rigidbody>();
-		rigidBodyDingdian.mass = anthorMass;
+		fixObj.transform.parent = gameObject.transform.parent;
+		rigidBodyDingdian = fixObj.gameObject.AddComponent<Rigidbody>();
+		rigidBodyDingdian.mass = anchorMass;
 		rigidBodyDingdian.interpolation = RigidbodyInterpolation.Interpolate;
 		rigidBodyDingdian.constraints = RigidbodyConstraints.FreezeRotationZ | RigidbodyConstraints.FreezeRotationY | RigidbodyConstraints.FreezePositionX;
 		rigidBodyDingdian.isKinematic = true;
-		ConfigurableJoint j = fixOnj.gameObject.AddComponent<ConfigurableJoint>();
+		ConfigurableJoint j = fixObj.gameObject.AddComponent<ConfigurableJoint>();
 		// A limit of -1, the default when no third token is given, means a free hinge; any other
 		// value gives a symmetric range from -limit to +limit.
 		if (limitAngular == -1)
@@ -153,7 +153,7 @@ public class JointMoveObj : MonoBehaviour
 			if (dis < 40)
 			{
 				//判断角度
-				float z = rigidBodyBanzi.transform.eulerAngles.x;
+				float angle = rigidBodyBanzi.transform.eulerAngles.x;
 				float speed = 0.12f;
 				//如果该条的角度只有20度，那么不用0.1度转动来看会不自然
 				if(limitAngular > 20)
@@ -162,15 +162,15 @@ public class JointMoveObj : MonoBehaviour
 					// frame.
 					speed = (limitAngular/20f)*speed;
 				}
-				if (z > 270)
+				if (angle > 270)
 				{
 					// Angles above 270 stand for negative tilt; 350 counts as -10, so the step
 					// shrinks toward each end of the swing.
-					rotateAngle = speed - (360 - z) / limitAngular * speed;
+					rotateAngle = speed - (360 - angle) / limitAngular * speed;
 				}
-				else if (z > 0)
+				else if (angle > 0)
 				{
-					rotateAngle = speed - z / limitAngular * speed;
+					rotateAngle = speed - angle / limitAngular * speed;
 				}
 				// A floor of 0.1 keeps the plate moving at the limit, so it can cross the limit
 				// and trigger the reversal below.
@@ -180,7 +180,7 @@ public class JointMoveObj : MonoBehaviour
 				rotateAngle *= dir;
 				// The plate is past the limit on either side; this test assumes limitAngular is
 				// positive.
-				if (z > limitAngular && z < 360 - limitAngular && checkDir)
+				if (angle > limitAngular && angle < 360 - limitAngular && checkDir)
 				{
 					//预防高速连续转弯
 					checkDir = false;

@@ -12,25 +12,25 @@ public class TriggerBucket : MonoBehaviour
 	/// </summary>
 	public void buildTrigger(Controler controler, string name)
 	{
-		JointMoveObj bankai_A = null;
-		TriggerBucket_heavyObj sna_A7_heavy = null;
+		JointMoveObj jointRotatePlate = null;
+		TriggerBucket_heavyObj heavyObj = null;
 		foreach (Transform a in this.gameObject.GetComponentsInChildren<Transform>())
 		{
 			if (a.name.Contains("cf-ttd"))
 			{
 				//根对象
-				bankai_A = a.gameObject.AddComponent<JointMoveObj>();
+				jointRotatePlate = a.gameObject.AddComponent<JointMoveObj>();
 				// Builds an index-0 plate with mass 4, hinge mass 1 and a free hinge, since there
 				// is no limit token.
-				bankai_A.createJoint("a|4|1",0);
+				jointRotatePlate.createJoint("a|4|1",0);
 			}
 			if (a.name.Contains("cf-sna"))
 			{
-				sna_A7_heavy = a.gameObject.AddComponent<TriggerBucket_heavyObj>();
+				heavyObj = a.gameObject.AddComponent<TriggerBucket_heavyObj>();
 				// The weight is set to the motorbike's total mass times 3000.
-				sna_A7_heavy.createHeavyObj(controler.ct_motor.myMotor.motorAllMass*3000,controler,name);
+				heavyObj.createHeavyObj(controler.ct_motor.myMotor.motorAllMass*3000,controler,name);
 			}
 		}
-		sna_A7_heavy.jointRotatePlate = bankai_A;
+		heavyObj.jointRotatePlate = jointRotatePlate;
 	}
 }

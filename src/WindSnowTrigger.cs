@@ -30,8 +30,8 @@ public class WindSnowTrigger:BaseTrigger
 				}
 			}
 		} else {
-			Vector3 veloctiy=ct_game.controler.ct_motor.myMotor.motorRigidbody.velocity;
-			if (veloctiy.z >= 0) {
+			Vector3 velocity=ct_game.controler.ct_motor.myMotor.motorRigidbody.velocity;
+			if (velocity.z >= 0) {
 				snowEnd ();
 			} else {
 				if (ct_game.controler.ct_motor.myMotor.motorRigidbody.velocity.z < 0) {//背面进入

@@ -37,8 +37,8 @@ public class FuncTests : GameTest {
 		Assert.Equal (-1f, cos);
 		Func.getSinCos (ref sin, ref cos, 33);
 		Assert.Equal (-1f, cos);
-		Assert.Equal (0, Func.xx (0));
-		Assert.Equal (7, Func.xx (3));
+		Assert.Equal (0, Func.getBitMask (0));
+		Assert.Equal (7, Func.getBitMask (3));
 	}
 
 	[Fact]

@@ -182,7 +182,7 @@ public class ObstacleTests : GameTest {
 		playStarted ();
 		JointMoveObj[] plates = all<JointMoveObj> ();
 		Assert.Equal (10, plates[0].mass);
-		Assert.Equal (2, plates[0].anthorMass);
+		Assert.Equal (2, plates[0].anchorMass);
 		hit (plates[0].gameObject);
 		Assert.True (plates[0].isContact);
 		Assert.False (plates[0].rigidbody.isKinematic);
