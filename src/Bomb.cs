@@ -16,7 +16,7 @@ public class Bomb : MonoBehaviour
 		GameObject particleObj = Resources.Load ("Scene/Particle/explosion") as GameObject;
 		bombParticle=GameObject.Instantiate (particleObj) as GameObject;
 		particle = bombParticle.GetComponent <ParticleSystem> ();
-		bombParticle.gameObject.active = false;
+		bombParticle.active = false;
 		bombParticle.transform.position = gameObject.transform.position;
 		bombParticle.transform.parent = transform;
 	}
@@ -32,7 +32,7 @@ public class Bomb : MonoBehaviour
 			isTrigger = true;
 			
 			//爆炸
-			bombParticle.gameObject.active = true;
+			bombParticle.active = true;
 			particle.Play ();
 			// Index 0 means a wheel hit and 1 means a rider hit; the index goes to explosion.
 			if (collision.gameObject.layer == LayerMask.NameToLayer ("motor")) {//轮胎进入
@@ -50,7 +50,7 @@ public class Bomb : MonoBehaviour
 		if(collision.gameObject.layer == LayerMask.NameToLayer("moveObj")) {
 			//移动的平板
 			isTrigger = true;
-			bombParticle.gameObject.active = true;
+			bombParticle.active = true;
 			particle.Play ();
 			Invoke ("particleStop", 1);
 			gameObject.renderer.enabled = false;

@@ -66,7 +66,7 @@ public class Brige : MonoBehaviour
 			else if (middleBrigeRigidbody == null)
 			{
 				GameObject middleGameObject = new GameObject("middle");
-				middleBrigeRigidbody = middleGameObject.gameObject.AddComponent<Rigidbody>();
+				middleBrigeRigidbody = middleGameObject.AddComponent<Rigidbody>();
 				middleBrigeRigidbody.constraints = RigidbodyConstraints.FreezeRotationY | RigidbodyConstraints.FreezeRotationZ | RigidbodyConstraints.FreezePositionX;
 				middleBrigeRigidbody.useGravity = false;
 				middleBrigeRigidbody.interpolation = RigidbodyInterpolation.Interpolate;

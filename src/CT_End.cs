@@ -161,7 +161,7 @@ public class CT_End : MonoBehaviour {
 
         GameObject triggerObj = Instantiate(trigger) as GameObject;
         triggerObj.name = gameObject.name + "_trigger";
-        triggerObj.transform.parent = endTransform.transform;
+        triggerObj.transform.parent = endTransform;
 
         endTrigger = triggerObj.AddComponent<EndTrigger>();
         endTrigger.createTrigger(endTransform.position);
@@ -170,9 +170,8 @@ public class CT_End : MonoBehaviour {
         ///StopMotorTrigger
         GameObject triggerObjToStopMotor = Instantiate(trigger) as GameObject;
         triggerObjToStopMotor.name = gameObject.name + "_trigger_motorStop";
-        triggerObjToStopMotor.transform.parent = endTransform.transform;
+        triggerObjToStopMotor.transform.parent = endTransform;
 
-        stopMotorTrigger = null;
         stopMotorTrigger = triggerObjToStopMotor.AddComponent<StopMotorTrigger>();
 
         // The stop trigger sits 4 units past the finish trigger in z.

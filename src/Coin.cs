@@ -64,8 +64,8 @@ public class Coin : MonoBehaviour {
             if (other.gameObject.layer == LayerMask.NameToLayer("motor") || other.gameObject.layer == LayerMask.NameToLayer("biker")) {
                 GamingStorageData.getCoinCount++;
                 isReach = true;
-                nowPosition = gold.gameObject.transform.position;
-                nowScale = gold.gameObject.transform.localScale;
+                nowPosition = gold.transform.position;
+                nowScale = gold.transform.localScale;
                 startTime = Time.time;
                 // pickUpCoin must already have an entry for every coin index. CT_Coin.setIndex
                 // fills it.
@@ -106,7 +106,7 @@ public class Coin : MonoBehaviour {
 
     public void pickUpCoin() {
         particle.gameObject.active = true;
-        gold.gameObject.active = false;
+        gold.active = false;
         isDie = true;
     }
 }

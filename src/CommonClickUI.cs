@@ -56,7 +56,7 @@ public class CommonClickUI : BaseUILogic {
 			storeUi = storeObj.GetComponent<StoreUI>();
 			storeUi.init();
 			storeUi.commonClickUi = this;
-			storeObj.gameObject.SetActiveRecursively(false);
+			storeObj.SetActiveRecursively(false);
 		}
 	}
 

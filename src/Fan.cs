@@ -56,7 +56,7 @@ public class Fan : MonoBehaviour {
             }
             if (isAudio == true) {
                 GameData.fanCount--;
-                if (GameData.fanCount + 0 == 0) {
+                if (GameData.fanCount == 0) {
                     ct_motor.motorBiker.controler.myAudio.stopSound(Audio.STATE_AUDIO_NAME.UI_FAN);
                 }
             }
@@ -148,7 +148,7 @@ public class Fan : MonoBehaviour {
         alpha = Mathf.Abs(alpha);
 
         // The push falls off linearly with distance and is clamped to between 0 and force.
-        beta= force - alpha * 1f;
+        beta= force - alpha;
         if (beta < 0) 
             beta = 0;
         if (beta >= force) {

@@ -285,21 +285,20 @@ public class Func : MonoBehaviour {
         return result;
     }
     public static void getSinCos(ref float sin, ref float cos, int angle) {
-        int addAngle = angle;
-        switch (addAngle) {
+        switch (angle) {
             case 0: {sin = 0; cos = 1; break;}
             case 90: {sin = 1; cos = 0; break;}
             case 180: {sin = 0; cos = -1; break;}
             case 270: {sin = -1; cos = 0; break;}
         }
-        switch (addAngle) {
+        switch (angle) {
             case 15: {sin = 0.2588f; cos = 0.9659f; break;}
             case 10: {sin = 0.1736f; cos = 0.9848f; break;}
             case 5: {sin = 0.08715f; cos = 0.9961f; break;}
             case 6: {sin = 0.1045f; cos = 0.99452f; break;}
             case 2: {sin = 0.03489f; cos = 0.99939f; break;}
         }
-        switch (addAngle) {
+        switch (angle) {
             case 70: {sin = 0.9396f; cos = 0.342f; break;}
             case 40: {sin = 0.6427f; cos = 0.766f; break;}
             case 135: {sin = 0.7071f; cos = -0.7071f; break;}

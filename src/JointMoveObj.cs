@@ -82,12 +82,12 @@ public class JointMoveObj : MonoBehaviour
 		fixObj.transform.position = gameObject.transform.position;
 		//选中根节点
 		fixObj.transform.parent = gameObject.transform.parent;
-		rigidBodyDingdian = fixObj.gameObject.AddComponent<Rigidbody>();
+		rigidBodyDingdian = fixObj.AddComponent<Rigidbody>();
 		rigidBodyDingdian.mass = anchorMass;
 		rigidBodyDingdian.interpolation = RigidbodyInterpolation.Interpolate;
 		rigidBodyDingdian.constraints = RigidbodyConstraints.FreezeRotationZ | RigidbodyConstraints.FreezeRotationY | RigidbodyConstraints.FreezePositionX;
 		rigidBodyDingdian.isKinematic = true;
-		ConfigurableJoint j = fixObj.gameObject.AddComponent<ConfigurableJoint>();
+		ConfigurableJoint j = fixObj.AddComponent<ConfigurableJoint>();
 		// A limit of -1, the default when no third token is given, means a free hinge; any other
 		// value gives a symmetric range from -limit to +limit.
 		if (limitAngular == -1)

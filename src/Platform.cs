@@ -201,8 +201,7 @@ public class Platform : MonoBehaviour {
 
 	public static bool isCanShowBonus () {
 		if (currentActivity != null) {
-			bool isCanShowBonus = currentActivity.Call<bool>("internalCanShowBonus");
-			return isCanShowBonus;
+			return currentActivity.Call<bool>("internalCanShowBonus");
 		}
 		return false;
 	}

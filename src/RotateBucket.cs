@@ -93,12 +93,12 @@ public class RotateBucket : MonoBehaviour
 		rigidBodyDingdianObj.transform.position = transform.position;
 		rigidBodyDingdianObj.transform.parent = transform.parent;
 		
-		rigidBodyDingdian = rigidBodyDingdianObj.gameObject.AddComponent <Rigidbody> ();
+		rigidBodyDingdian = rigidBodyDingdianObj.AddComponent <Rigidbody> ();
 		rigidBodyDingdian.interpolation = RigidbodyInterpolation.Interpolate;
 		rigidBodyDingdian.constraints = RigidbodyConstraints.FreezePositionX | RigidbodyConstraints.FreezeRotationY | RigidbodyConstraints.FreezeRotationZ;
 		rigidBodyDingdian.isKinematic = true;
 		
-		ConfigurableJoint joint = rigidBodyDingdianObj.gameObject.AddComponent <ConfigurableJoint> ();
+		ConfigurableJoint joint = rigidBodyDingdianObj.AddComponent <ConfigurableJoint> ();
 		joint.angularXMotion = ConfigurableJointMotion.Free;
 		joint.angularYMotion = ConfigurableJointMotion.Locked;
 		joint.angularZMotion = ConfigurableJointMotion.Locked;
