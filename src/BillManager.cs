@@ -44,7 +44,7 @@ public class BillManager : MonoBehaviour {
 
 	private void _doAddCoins (int index) {
 		if (index > 0) {
-			Platform.hideFreatureView();
+			Platform.hideFeatureView();
 			FileData.setAddFree();
 		}
 		int[] addCoinCount = new int[]{14000, 36400, 84000, 182000, 476000, 980000};

@@ -79,11 +79,11 @@ public class Platform : MonoBehaviour {
 		if (currentActivity == null) {return ;}
 	}
 
-	public static void showFreatureView (int index) {
+	public static void showFeatureView (int index) {
 		if (currentActivity == null) {return ;}
 	}
 
-	public static void hideFreatureView () {
+	public static void hideFeatureView () {
 		if (currentActivity == null) {return ;}
 	}
 
@@ -206,7 +206,7 @@ public class Platform : MonoBehaviour {
 		return false;
 	}
 
-	public static int getDailyBounsDay () {
+	public static int getDailyBonusDay () {
 		if (currentActivity != null) {
 			int day = currentActivity.Call<int>("internalGetDailyBonusDay");
 			return day - 1;

@@ -131,7 +131,7 @@ public class UITests : GameTest {
 		Platform.callBilling (1);
 		Platform.lockMapFlurrySend ("map 2");
 		Platform.lockMapFlurrySend ("map 3");
-		Assert.Equal (0, Platform.getDailyBounsDay ());
+		Assert.Equal (0, Platform.getDailyBonusDay ());
 		Assert.False (Platform.isCanShowBonus ());
 		Assert.False (Platform.IsLowSDK ());
 		Platform.hideFakeLoading ();
