@@ -47,8 +47,8 @@ public class CT_End : MonoBehaviour {
 
     public void loadLanuchTrue() {
         Vector3 point = endTransform.position;
-        Vector3 leftPoint = new Vector3(0, 0, 0);
-        Vector3 rightPoint = new Vector3(0, 0, 0);
+        Vector3 leftPoint = Vector3.zero;
+        Vector3 rightPoint = Vector3.zero;
 
         // The ground is found by casting down from 10 units above each side, 2.6 units out,
         // against layer mask 1 only.

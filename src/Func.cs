@@ -26,9 +26,7 @@ public class Func : MonoBehaviour {
     }
 
     public static int compareMap (int a, int b) {
-		int delta = 3;
-
-		return delta;
+		return 3;
 	}
 
     public static int getDieCoin() {
