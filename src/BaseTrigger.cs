@@ -23,7 +23,7 @@ public abstract class BaseTrigger : MonoBehaviour
 		transform.position = triggerTransformPos + new Vector3 (0, (max + min) / 2, 0);
 	}
 	
-	public void destoryTrigger ()
+	public void destroyTrigger ()
 	{
 		isUse = false;
 	}

@@ -43,7 +43,7 @@ public class Bouncing : MonoBehaviour
 	public void buildBounce (string name,Controler controler)
 	{
 		//获取弹跳的力量角度
-		string[] str = name.Split (GlobalDefine.Seperator_Para_Array);
+		string[] str = name.Split (GlobalDefine.Separator_Para_Array);
 		if (str.Length == 1) {
 			force = 6;
 			angle = 0;

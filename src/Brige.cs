@@ -17,7 +17,7 @@ public class Brige : MonoBehaviour
 		this.myMotor = myMotor;
 		//删除原有的刚体
 		DestroyImmediate(this.gameObject.GetComponent<MeshCollider>());
-		string[] names = name.Split(GlobalDefine.Seperator_Para_Array);
+		string[] names = name.Split(GlobalDefine.Separator_Para_Array);
 		length = 10;
 		if (names.Length > 1)
 			length = (int)Func.parseStr(names[1]);

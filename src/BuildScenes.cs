@@ -23,7 +23,7 @@ public class BuildScenes : MonoBehaviour {
 		BaseParticle weather = null;
 		foreach (Transform tran in level.GetComponentsInChildren<Transform> ()) {
 			string name = tran.name;
-			string[] str = name.Split (GlobalDefine.Seperator_Para_Array);
+			string[] str = name.Split (GlobalDefine.Separator_Para_Array);
 			GameObject obj = tran.gameObject;
 			switch (str[0]) {
 			case "start":

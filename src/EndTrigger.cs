@@ -7,7 +7,7 @@ public class EndTrigger : BaseTrigger {
 
 	// The run finishes once.
 	public override void trigger () {
-		destoryTrigger ();
+		destroyTrigger ();
 		ct_game.gameEnd ();
 	}
 }

@@ -68,7 +68,7 @@ public class Fan : MonoBehaviour {
         // The name holds the parameters after the separator. Parts 1 to 4 are force, length, width
         // and angle, and a value of -1 falls back to the default. A name with only some of these
         // parts would index past the end.
-        string[] strArray = name.Split(GlobalDefine.Seperator_Para_Array);
+        string[] strArray = name.Split(GlobalDefine.Separator_Para_Array);
 
         if (strArray.Length == 1) {
             width = 4F;

@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class GlobalDefine {
 	/// <summary>Splits the parameters in an object's name, as in "a|4|1".</summary>
-	public const char Seperator_Para_Array = '|';
+	public const char Separator_Para_Array = '|';
 	public const float DESIGN_WIDTH = 800;
 	public const float DESIGN_HEIGHT = 480;
 	public static Vector2 screenScale = new Vector2 (1, 1);

@@ -41,7 +41,7 @@ public class JointMoveObj : MonoBehaviour
 		limitAngular = -1;
 		// The name holds the parameters: token 1 is plate mass, token 2 is hinge mass, token 3 is
 		// the swing limit in degrees; token 0 is ignored.
-		string[] names = name.Split(GlobalDefine.Seperator_Para_Array);
+		string[] names = name.Split(GlobalDefine.Separator_Para_Array);
 		if (names.Length != 1)
 		{
 			if (names.Length > 1)

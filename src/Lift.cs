@@ -32,7 +32,7 @@ public class Lift : MonoBehaviour
 
 		if (dir == 2) {//上下运动
 			//获取长度
-			string[] str = name.Split (GlobalDefine.Seperator_Para_Array);
+			string[] str = name.Split (GlobalDefine.Separator_Para_Array);
 			//获取长度
 			length = Func.parseStr (str [1]);
 			// Duration scales with length from a 4-second base per 10 units, so a length of 25
@@ -50,7 +50,7 @@ public class Lift : MonoBehaviour
 			
 			animation.AddClip (myAnimationClip, LIFT_VER);
 		} else if (dir == 3) {//左右
-			string[] str = name.Split (GlobalDefine.Seperator_Para_Array);
+			string[] str = name.Split (GlobalDefine.Separator_Para_Array);
 			length = Func.parseStr (str [1]);
 			// The absolute value is taken because a negative length moves the lift the other way,
 			// and the duration must stay positive.

@@ -27,7 +27,7 @@ public class MoveObj : MonoBehaviour
 		mass = 4;
 		
 		//如果大于1
-		string[] str = name.Split (GlobalDefine.Seperator_Para_Array);
+		string[] str = name.Split (GlobalDefine.Separator_Para_Array);
 		if (str.Length > 1) {
 			mass = Func.parseStr (str [1]);
 		}
@@ -52,7 +52,7 @@ public class MoveObj : MonoBehaviour
 		
 		// Once there is more than one part, the name must hold all five fields: mass, min, max,
 		// distance and speed. Any field equal to -1 falls back to its default.
-		string[] str = name.Split (GlobalDefine.Seperator_Para_Array);
+		string[] str = name.Split (GlobalDefine.Separator_Para_Array);
 		if (str.Length > 1) {
 			mass = Func.parseStr (str [1]);
 			//判断质量

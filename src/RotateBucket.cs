@@ -62,7 +62,7 @@ public class RotateBucket : MonoBehaviour
 		gameObject.layer = LayerMask.NameToLayer ("rotateBucket");
 		
 		//解析字符窜获取单位时间旋转的度数->名称解析
-		string[] str = name.Split (GlobalDefine.Seperator_Para_Array);
+		string[] str = name.Split (GlobalDefine.Separator_Para_Array);
 		// With more than one part, the name must contain both speed and direction.
 		if (str.Length != 1) {
 			speed = Func.parseStr (str [1]);//速度
